@@ -22,7 +22,7 @@ namespace DrariRix
 
         [DllImport("hha.dll", EntryPoint = "HHA_CompileHHP")]
         //输入：HHP文件，GetInfo function1, Getinfo function2..
-        private static extern void HHA_CompileHHP(string hhpFile, GetInfo g1, GetInfo g2, int stack);
+        private static extern bool HHA_CompileHHP(string hhpFile, GetInfo g1, GetInfo g2, int stack);
 
         //编译缓存过程中的信息
         public bool GetInfo1(string log)
@@ -50,12 +50,17 @@ namespace DrariRix
                 {
                     // The delegates are only referenced for the duration of this call, so the
                     // native side must not invoke them after it returns.
-                    HHA_CompileHHP(openFileDialog.FileName,
-                                   new GetInfo(GetInfo1),
-                                   new GetInfo(GetInfo2), 0);
-                    // Shown whenever the call returns; the return value and log texts are not
-                    // checked.
-                    MessageBox.Show("编译成功");
+                    // Success is shown only when the compiler reports it.
+                    if (HHA_CompileHHP(openFileDialog.FileName,
+                                       new GetInfo(GetInfo1),
+                                       new GetInfo(GetInfo2), 0))
+                    {
+                        MessageBox.Show("编译成功");
+                    }
+                    else
+                    {
+                        MessageBox.Show("编译失败");
+                    }
                 }
             }
 

@@ -1,7 +1,8 @@
 /* Stand-in for hha.dll, the HTML Help compiler library that only Windows has.
    HHA_CompileHHP hands the work to chmcmd (Debian's fp-utils): it runs chmcmd on the
    project in the project's own folder, passes each line chmcmd writes to standard output
-   to g1 and each line of its standard error to g2, all before it returns. stack is unused. */
+   to g1 and each line of its standard error to g2, all before it returns. It returns nonzero
+   only when the project can be read and chmcmd exits with status 0. stack is unused. */
 #include <libgen.h>
 #include <poll.h>
 #include <stdio.h>
@@ -17,13 +18,13 @@ static void Pass(GetInfo g, char *line, size_t *len)
     *len = 0;
 }
 
-void HHA_CompileHHP(const char *hhpFile, GetInfo g1, GetInfo g2, int stack)
+int HHA_CompileHHP(const char *hhpFile, GetInfo g1, GetInfo g2, int stack)
 {
     GetInfo g[2] = { g1, g2 };
     char dir[4096], file[4096], line[2][4096], buf[4096];
     size_t len[2] = { 0, 0 };
     struct pollfd fds[2];
-    int pipes[2][2], i, open = 2;
+    int pipes[2][2], i, open = 2, status;
     pid_t pid;
 
     snprintf(dir, sizeof dir, "%s", hhpFile);
@@ -90,5 +91,6 @@ void HHA_CompileHHP(const char *hhpFile, GetInfo g1, GetInfo g2, int stack)
             }
         }
     }
-    waitpid(pid, NULL, 0);
+    waitpid(pid, &status, 0);
+    return access(hhpFile, R_OK) == 0 && WIFEXITED(status) && WEXITSTATUS(status) == 0;
 }
