@@ -14,18 +14,18 @@ namespace DrariRix
             // executable; FileShare.None makes a concurrent writer fail here.
             FileStream fs = new FileStream(strLogPath, FileMode.OpenOrCreate,
             FileAccess.Write, FileShare.None);
-            StreamWriter m_streamWriter = new StreamWriter(fs, Encoding.Default);
+            StreamWriter streamWriter = new StreamWriter(fs, Encoding.Default);
             // Seek to end before writing, otherwise OpenOrCreate starts at offset zero and
             // overwrites old entries.
-            m_streamWriter.BaseStream.Seek(0, SeekOrigin.End);
-            m_streamWriter.WriteLine("*********Exception*********");
-            m_streamWriter.WriteLine("Time:" + DateTime.Now);
-            m_streamWriter.WriteLine("Message:" + log);
-            m_streamWriter.WriteLine("*********Exception*********");
-            m_streamWriter.WriteLine();
-            m_streamWriter.WriteLine();
+            streamWriter.BaseStream.Seek(0, SeekOrigin.End);
+            streamWriter.WriteLine("*********Exception*********");
+            streamWriter.WriteLine("Time:" + DateTime.Now);
+            streamWriter.WriteLine("Message:" + log);
+            streamWriter.WriteLine("*********Exception*********");
+            streamWriter.WriteLine();
+            streamWriter.WriteLine();
             // Close also closes the underlying FileStream.
-            m_streamWriter.Close();
+            streamWriter.Close();
         }
     }
 }
